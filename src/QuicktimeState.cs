@@ -130,6 +130,7 @@ namespace spread_love
                            _villain.Misery = _villain.MiseryMax;
                            // Stamina goes down once per cheered-up round.
                            _villain.Stamina--;
+                           _villain = null;
                         }
                         
                     }
@@ -143,6 +144,7 @@ namespace spread_love
                             _view.Strength = _view.StrengthMax;
                             // Strength is refilled first, so the next capture starts full.
                             game.ChangeState(Game1.Instance.mainGame);
+                            _view = null;
                         }
                     }
 
@@ -157,11 +159,11 @@ namespace spread_love
                     if (_reload >= 1)
                     {
                         //Make so the bar doesn't go over its max
-                        if (_villain != null && _villain.Misery <= _villain.MiseryMax)
+                        if (_villain != null && _villain.Misery < _villain.MiseryMax)
                         {
                             _villain.Misery += 1;
                         }
-                        else if (_view != null && _view.Strength <= _view.StrengthMax)
+                        else if (_view != null && _view.Strength < _view.StrengthMax)
                         {
                             _view.Strength += 1;
                         }

@@ -192,7 +192,7 @@ namespace spread_love
                     view.position = new Vector2(position.X - texture.Width, position.Y - (view.texture.Width - texture.Width) / 2);
                     view.velocity.X = -speed;
                     view.rotation = rotation;
-                    if (Reset < 0 || position.X - texture.Width < 0)
+                    if (Reset < 0 || position.X - texture.Width / 2 < 0)
                     {
                         _move = true;
                         Reset = rndDirection;
