@@ -73,7 +73,7 @@ namespace spread_love.Tests
             foreach (var (key, x, y) in moves)
             {
                 var from = cat.position;
-                // W is held with D: only one direction applies a frame.
+                // Each key is held with D: one direction applies a frame, D's last.
                 _f.Frame(key, Keys.D);
                 Assert.Equal(Math.Sign(x), Math.Sign(cat.position.X - from.X));
                 Assert.Equal(Math.Sign(y), Math.Sign(cat.position.Y - from.Y));
