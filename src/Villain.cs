@@ -145,9 +145,10 @@ namespace spread_love
             // frames.
             int rndDirection = Game1.Instance.rnd.Next(100, 300);
 
-            // Velocity is zeroed each frame so only one axis carries speed; the contact checks in
-            // Update read its sign.
+            // Velocity is zeroed each frame, the cone's too, so only one axis carries speed; the
+            // contact checks in Update read its sign.
             velocity = Vector2.Zero;
+            view.velocity = Vector2.Zero;
 
             if(_move == false)
             {
