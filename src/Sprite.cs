@@ -17,13 +17,12 @@ namespace spread_love
         public Input input;
 
         //Set a rectangle around the sprite, used for collisions
-        public Rectangle Rectangle
+        public virtual Rectangle Rectangle
         {
             get
             {
-                // Taken from the top-left position, while Draw centres the texture there, so the
-                // box and the picture are offset by half a texture.
-                return new Rectangle((int)position.X, (int)position.Y, texture.Width, texture.Height);
+                // Draw centres the texture on position, so the box is centred there too.
+                return new Rectangle((int)position.X - texture.Width / 2, (int)position.Y - texture.Height / 2, texture.Width, texture.Height);
             }
         }
 

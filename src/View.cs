@@ -1,5 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using System;
 using System.Collections.Generic;
 
 namespace spread_love
@@ -33,6 +34,20 @@ namespace spread_love
         }
         public bool ShowView { get; set; }
         public Color Color { get; set; }
+
+        /// <summary>
+        /// Draw turns the cone about its villain's centre, so the box spans the turned texture.
+        /// </summary>
+        public override Rectangle Rectangle
+        {
+            get
+            {
+                Matrix turn = Matrix.CreateTranslation(-villain.texture.Width / 2, -villain.texture.Height / 2, 0) * Matrix.CreateRotationZ(MathHelper.ToRadians(rotation)) * Matrix.CreateTranslation(position.X, position.Y, 0);
+                Vector2 corner = Vector2.Transform(Vector2.Zero, turn);
+                Vector2 opposite = Vector2.Transform(new Vector2(texture.Width, texture.Height), turn);
+                return new Rectangle((int)Math.Round(Math.Min(corner.X, opposite.X)), (int)Math.Round(Math.Min(corner.Y, opposite.Y)), (int)Math.Round(Math.Abs(corner.X - opposite.X)), (int)Math.Round(Math.Abs(corner.Y - opposite.Y)));
+            }
+        }
 
         #endregion
 

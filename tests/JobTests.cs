@@ -120,6 +120,18 @@ namespace spread_love.Tests
             Assert.Same(field, _f.Current);
             Assert.Equal(villain.view.StrengthMax, villain.view.Strength);
             Assert.Equal(2, villain.Stamina);
+
+            // Walking up from (300, 300), the cone is drawn over (250..350, 175..275): a cat beside
+            // the villain is left alone, one inside the drawn cone is caught.
+            Walk(villain, 0, new Vector2(300, 300));
+            Cat(field).position = new Vector2(400, 260);
+            _f.Frame();
+            _f.Frame();
+            Assert.Same(field, _f.Current);
+            Cat(field).position = new Vector2(250, 200);
+            _f.Frame();
+            _f.Frame();
+            Assert.Same(_game.quickTimeEvent, _f.Current);
         }
 
         [Fact]
