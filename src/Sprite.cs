@@ -49,38 +49,33 @@ namespace spread_love
         //The methodes for the collisions, depending of what direction the Sprite is going in
         protected bool TouchingTop(Sprite sprite)
         {
-            // The last three lines compare corners across axes and can only match in unusual
-            // layouts.
             return (Rectangle.Top + velocity.Y > sprite.Rectangle.Top && Rectangle.Bottom < sprite.Rectangle.Top && Rectangle.Right < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Left) ||
                 (Rectangle.Bottom + velocity.Y > sprite.Rectangle.Top && Rectangle.Top < sprite.Rectangle.Top && Rectangle.Left < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Left) ||
-                (Rectangle.Left + velocity.Y > sprite.Rectangle.Top && Rectangle.Right < sprite.Rectangle.Top && Rectangle.Top < sprite.Rectangle.Right && Rectangle.Bottom > sprite.Rectangle.Left) ||
-                (Rectangle.Right + velocity.Y > sprite.Rectangle.Top && Rectangle.Left < sprite.Rectangle.Top && Rectangle.Bottom < sprite.Rectangle.Right && Rectangle.Top > sprite.Rectangle.Left);
+                (Rectangle.Top + velocity.Y > sprite.Rectangle.Top && Rectangle.Bottom < sprite.Rectangle.Top && Rectangle.Left < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Left) ||
+                (Rectangle.Bottom + velocity.Y > sprite.Rectangle.Top && Rectangle.Top < sprite.Rectangle.Top && Rectangle.Right < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Left);
         }
 
         protected bool TouchingBottom(Sprite sprite)
         {
             return (Rectangle.Top + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Bottom && Rectangle.Left < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Left) ||
                 (Rectangle.Bottom + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Bottom && Rectangle.Right < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Left) ||
-                (Rectangle.Left + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Right > sprite.Rectangle.Bottom && Rectangle.Bottom < sprite.Rectangle.Right && Rectangle.Top > sprite.Rectangle.Left) ||
-                (Rectangle.Right + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Left > sprite.Rectangle.Bottom && Rectangle.Top < sprite.Rectangle.Right && Rectangle.Bottom > sprite.Rectangle.Left);
+                (Rectangle.Top + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Bottom && Rectangle.Right < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Left) ||
+                (Rectangle.Bottom + velocity.Y < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Bottom && Rectangle.Left < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Left);
         }
 
         protected bool TouchingLeft(Sprite sprite)
         {
-            // Like TouchingTop, but the third line is the plain left-edge test.
-            return (Rectangle.Top + velocity.X > sprite.Rectangle.Left && Rectangle.Bottom < sprite.Rectangle.Left && Rectangle.Left < sprite.Rectangle.Bottom && Rectangle.Right > sprite.Rectangle.Top) ||
-                (Rectangle.Bottom + velocity.X > sprite.Rectangle.Left && Rectangle.Top < sprite.Rectangle.Left && Rectangle.Right < sprite.Rectangle.Bottom && Rectangle.Left > sprite.Rectangle.Top) ||
+            return (Rectangle.Left + velocity.X > sprite.Rectangle.Left && Rectangle.Right < sprite.Rectangle.Left && Rectangle.Top < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Top) ||
+                (Rectangle.Right + velocity.X > sprite.Rectangle.Left && Rectangle.Left < sprite.Rectangle.Left && Rectangle.Bottom < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Top) ||
                 (Rectangle.Left + velocity.X > sprite.Rectangle.Left && Rectangle.Right < sprite.Rectangle.Left && Rectangle.Bottom < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Top) ||
                 (Rectangle.Right + velocity.X > sprite.Rectangle.Left && Rectangle.Left < sprite.Rectangle.Left && Rectangle.Top < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Top);
         }
 
         protected bool TouchingRight(Sprite sprite)
         {
-            // The first line is the plain right-edge test; the rest mix axes as in the other
-            // checks.
             return (Rectangle.Left + velocity.X < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Right && Rectangle.Top < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Top) ||
-                (Rectangle.Top + velocity.X < sprite.Rectangle.Right && Rectangle.Bottom > sprite.Rectangle.Right && Rectangle.Right < sprite.Rectangle.Bottom && Rectangle.Left > sprite.Rectangle.Top) ||
-                (Rectangle.Bottom + velocity.X < sprite.Rectangle.Right && Rectangle.Top > sprite.Rectangle.Right && Rectangle.Left < sprite.Rectangle.Bottom && Rectangle.Right > sprite.Rectangle.Top) ||
+                (Rectangle.Left + velocity.X < sprite.Rectangle.Right && Rectangle.Right > sprite.Rectangle.Right && Rectangle.Bottom < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Top) ||
+                (Rectangle.Right + velocity.X < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Right && Rectangle.Top < sprite.Rectangle.Bottom && Rectangle.Bottom > sprite.Rectangle.Top) ||
                 (Rectangle.Right + velocity.X < sprite.Rectangle.Right && Rectangle.Left > sprite.Rectangle.Right && Rectangle.Bottom < sprite.Rectangle.Bottom && Rectangle.Top > sprite.Rectangle.Top);
         }
     }

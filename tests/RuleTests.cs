@@ -80,6 +80,23 @@ namespace spread_love.Tests
         }
 
         [Fact]
+        public void AConeFarOffTurnsNoVillainWhicheverWayItWalks()
+        {
+            var villains = Villains(_f.NewRound());
+            var cone = villains[1].view;
+            // Top-left corners of the cone's box, for the villain at (600, 100) walking up, down,
+            // left and right: each is far from it, and in its way only with x and y swapped.
+            var corners = new[] { new Vector2(50, 500), new Vector2(50, 600), new Vector2(0, 550), new Vector2(100, 550) };
+            for (int direction = 0; direction < 4; direction++)
+            {
+                Walk(villains[0], direction, new Vector2(600, 100));
+                cone.position = corners[direction] + new Vector2(25, 25);
+                villains[0].Update(OneFrame, new List<Sprite> { villains[0], cone });
+                Assert.Equal(99, villains[0].Reset);
+            }
+        }
+
+        [Fact]
         public void VillainsTurnOnceHalfTheirWidthPassesTheLeftEdge()
         {
             var villain = Villains(_f.NewRound())[0];
