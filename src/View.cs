@@ -18,7 +18,7 @@ namespace spread_love
         /// </summary>
         public Villain villain;
         public int StrengthMax { get; set; }
-        private int _villainStrength;
+        private int _strength;
 
         #endregion
 
@@ -26,10 +26,10 @@ namespace spread_love
 
         public int Strength
         {
-            get { return _villainStrength; }
+            get { return _strength; }
             set
             {
-                _villainStrength = value;
+                _strength = value;
             }
         }
         public bool ShowView { get; set; }
