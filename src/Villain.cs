@@ -70,18 +70,18 @@ namespace spread_love
                 // when the last villain is used up.
                 if (Stamina <= 0)
                 {
-                    int get = 0;
+                    int spent = 0;
                     foreach (Villain villain in villainsArr)
                     {
                         if (villain.Stamina <= 0)
                         {
-                            get++;
+                            spent++;
                         }
                     }
                     // Every villain at zero or below stops the clock and switches to name entry.
                     // The timer is stopped before the state change, so the time saved there does
                     // not grow further.
-                    if (get == villainsArr.Length)
+                    if (spent == villainsArr.Length)
                     {
                         Game1.Instance.timer.End();
                         Console.WriteLine("end");
@@ -143,7 +143,7 @@ namespace spread_love
         {
             // Drawn every frame but used only when a walk ends, giving the next walk 100 to 299
             // frames.
-            int rndDirection = Game1.Instance.rnd.Next(100, 300);
+            int rndWalkLength = Game1.Instance.rnd.Next(100, 300);
 
             // Velocity is zeroed each frame, the cone's too, so only one axis carries speed; the
             // contact checks in Update read its sign.
@@ -168,7 +168,7 @@ namespace spread_love
                     if (Reset < 0 || position.Y - texture.Height / 2 < 0)
                     {
                         _move = true;
-                        Reset = rndDirection;
+                        Reset = rndWalkLength;
                     }
                 }
                 else if (_direction == 1)
@@ -182,7 +182,7 @@ namespace spread_love
                     if (Reset < 0 || position.Y + texture.Height / 2 >= Game1.Instance.screenSize.Y)
                     {
                         _move = true;
-                        Reset = rndDirection;
+                        Reset = rndWalkLength;
                     }
                 }
                 else if (_direction == 2)
@@ -196,7 +196,7 @@ namespace spread_love
                     if (Reset < 0 || position.X - texture.Width / 2 < 0)
                     {
                         _move = true;
-                        Reset = rndDirection;
+                        Reset = rndWalkLength;
                     }
                 }
                 else
@@ -210,7 +210,7 @@ namespace spread_love
                     if (Reset < 0 || position.X + texture.Width / 2 >= Game1.Instance.screenSize.X)
                     {
                         _move = true;
-                        Reset = rndDirection;
+                        Reset = rndWalkLength;
                     }
                 }
                 // Runs after a possible reset, so a fresh walk of 150 frames begins at 149.
