@@ -151,7 +151,7 @@ namespace spread_love
                     _reduce = false;
                 }
                 //If the key can be pressed, make so the bar increases
-                else if (!(keypress != true || _reduce == true) || !keypress)
+                else if (!keypress || !_reduce)
                 {
                     // About 0.7 per frame, so the bar grows back by 1 every second frame when not
                     // pressed.
