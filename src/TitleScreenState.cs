@@ -67,15 +67,15 @@ namespace spread_love
             spriteBatch.Begin();
             // The artwork is drawn at twice its size, an eighth of the width in and a fifth of the
             // height down.
-            spriteBatch.Draw(_texture, new Vector2(Game1.Instance.screenSize.X / 8, Game1.Instance.screenSize.Y / 5), null, Color.White, 0, Vector2.Zero, 2, new SpriteEffects(), 1);
+            spriteBatch.Draw(_texture, new Vector2(Game1.Instance.screenSize.X / 8, Game1.Instance.screenSize.Y / 5), null, Color.White, 0, Vector2.Zero, 2, SpriteEffects.None, 1);
 
             // The title starts at the horizontal middle and one third of the height.
-            spriteBatch.DrawString(_titleFont, _title, new Vector2(Game1.Instance.screenSize.X / 2, Game1.Instance.screenSize.Y / 3 * 1), _titlePenColour, 0, Vector2.Zero, 0.8f, new SpriteEffects(), 1);
+            spriteBatch.DrawString(_titleFont, _title, new Vector2(Game1.Instance.screenSize.X / 2, Game1.Instance.screenSize.Y / 3 * 1), _titlePenColour, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 1);
 
-            spriteBatch.DrawString(_subheadingFont, _subheading, new Vector2(Game1.Instance.screenSize.X / 3 * 2, Game1.Instance.screenSize.Y / 3 * 2), _subheadPenColour, 0, Vector2.Zero, 0.7f, new SpriteEffects(), 1);
+            spriteBatch.DrawString(_subheadingFont, _subheading, new Vector2(Game1.Instance.screenSize.X / 3 * 2, Game1.Instance.screenSize.Y / 3 * 2), _subheadPenColour, 0, Vector2.Zero, 0.7f, SpriteEffects.None, 1);
 
             // The credit line sits in the top-left corner at a quarter of the font size.
-            spriteBatch.DrawString(_subheadingFont, _impressum, new Vector2(0,0), _subheadPenColour, 0, Vector2.Zero, 0.25f, new SpriteEffects(), 1);
+            spriteBatch.DrawString(_subheadingFont, _impressum, Vector2.Zero, _subheadPenColour, 0, Vector2.Zero, 0.25f, SpriteEffects.None, 1);
 
             spriteBatch.End();
         }
