@@ -11,12 +11,12 @@ using static spread_love.Tests.GameFixture;
 namespace spread_love.Tests
 {
     [Collection("game")]
-    public class JobTests
+    public class FeatureTests
     {
         private readonly GameFixture _f;
         private readonly Game1 _game;
 
-        public JobTests(GameFixture fixture)
+        public FeatureTests(GameFixture fixture)
         {
             _f = fixture;
             _game = fixture.Game;
